@@ -81,7 +81,7 @@ namespace EvriDor.Managers
                 isParse = float.TryParse(parsingArray[i], out result[i]);
                 if (!isParse)
                 {
-                    Debug.LogError("Cannot parse " + parsingArray[i] + " into Int");
+                    Debug.LogError("Cannot parse " + parsingArray[i] + " into Float");
                 }
             }
             return result;

@@ -1,0 +1,9 @@
+namespace EvriDor.Managers
+{
+    /// <summary>
+    /// Game-wide manager.
+    /// </summary>
+    public class GlobalManager : WSingleton<GlobalManager>
+    {
+    }
+}
