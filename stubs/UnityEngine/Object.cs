@@ -57,14 +57,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Copies a GameObject, or the GameObject of a Transform, with its components and children.
+        /// Copies the GameObject of the Transform with its components and children.
         /// </summary>
-        public static T Instantiate<T>(T original) where T : Object
+        public static Transform Instantiate(Transform original)
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = source.Clone();
-            copy.name = source.name + "(Clone)";
-            return original is GameObject ? copy as T : copy.transform as T;
+            GameObject copy = original.gameObject.Clone();
+            copy.name = original.name + "(Clone)";
+            return copy.transform;
         }
 
         public static T FindObjectOfType<T>() where T : Object
