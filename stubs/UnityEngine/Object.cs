@@ -45,9 +45,7 @@ namespace UnityEngine
             }
             else if (obj is Component component)
             {
-                component.gameObject.components.Remove(component);
-                Host.components.Remove(component);
-                component.destroyed = true;
+                component.Remove();
             }
         }
 
@@ -175,10 +173,9 @@ namespace UnityEngine
             Host.objects.Remove(this);
             destroyed = true;
             transform.destroyed = true;
-            foreach (Component component in components)
+            foreach (Component component in components.ToArray())
             {
-                Host.components.Remove(component);
-                component.destroyed = true;
+                component.Remove();
             }
             foreach (Transform child in transform.children.ToArray())
             {
@@ -223,6 +220,17 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             return gameObject.GetComponent<T>();
+        }
+
+        /// <summary>
+        /// Takes the component out of its object and the scene; the lists are left before it is marked
+        /// destroyed, since they find it with the == that treats destroyed objects as null.
+        /// </summary>
+        internal void Remove()
+        {
+            gameObject.components.Remove(this);
+            Host.components.Remove(this);
+            destroyed = true;
         }
 
         internal Component Copy()
