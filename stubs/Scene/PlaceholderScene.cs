@@ -54,16 +54,16 @@ public static class PlaceholderScene
     /// </summary>
     static GameObject Prefab(string name)
     {
-        GameObject prefab = Prefab(name, null);
+        GameObject prefab = new GameObject(name);
         prefab.SetActive(false);
         return prefab;
     }
 
-    static GameObject Prefab(string name, Transform parent)
+    static GameObject Child(string name, Transform parent)
     {
-        GameObject obj = new GameObject(name);
-        obj.transform.SetParent(parent);
-        return obj;
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent);
+        return child;
     }
 
     /// <summary>
@@ -75,9 +75,9 @@ public static class PlaceholderScene
         ground.AddComponent<Ground>().enabled = false;
         for (int i = 1; i <= 3; i++)
         {
-            Prefab("slot_" + i, ground.transform);
+            Child("slot_" + i, ground.transform);
         }
-        GameObject debris = Prefab("debris", ground.transform);
+        GameObject debris = Child("debris", ground.transform);
         debris.AddComponent<MeshRenderer>();
         debris.AddComponent<ChildCollider>();
         return ground;
