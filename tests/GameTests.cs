@@ -152,6 +152,23 @@ public class GameTests
             Console.SetOut(console);
         }
         Assert.DoesNotContain("Session from level", log.ToString());
+
+        // A session of all but the last floor of level 1 builds each of those floors once.
+        PlaceholderScene.Build(GameController.GameMode.Infinite);
+        WSingleton<DataSetter>.Instance.baseLevelIdRangeMax = 2;
+        WSingleton<DataSetter>.Instance.sessionFloorAmountRangeMin = 7;
+        UnityEngine.Random.InitState(1);
+        Host.Step();
+        platform = GameObject.Find("Platform").transform;
+        Assert.Equal(7, Enumerable.Range(0, 7).Select(i => string.Join(",", Descendants(platform.GetChild(i)).OrderBy(name => name))).Distinct().Count());
+    }
+
+    /// <summary>
+    /// The names of everything under t, whichever slot holds it.
+    /// </summary>
+    static IEnumerable<string> Descendants(Transform t)
+    {
+        return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i)).SelectMany(child => Descendants(child).Append(child.name));
     }
 
     [Fact]

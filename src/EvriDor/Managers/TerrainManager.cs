@@ -245,7 +245,13 @@ namespace EvriDor.Managers
 
                     if (levelID == baseLevelID)
                     {
-                        // The first session's first floor is always the level's starting floor.
+                        // The first session's first floor is always the level's starting floor;
+                        // if floor 0 was picked later, it swaps places with the first pick.
+                        int zeroIndex = Array.IndexOf(selectedFloors, 0);
+                        if (zeroIndex > 0)
+                        {
+                            selectedFloors[zeroIndex] = selectedFloors[0];
+                        }
                         selectedFloors[0] = 0;
                     }
 
