@@ -36,8 +36,7 @@ namespace EvriDor.Managers
         /// <returns></returns>
         string[] GetStringArray(string unprocessedData, char separator)
         {
-            string[] result = unprocessedData.Split(separator);
-            return result;
+            return unprocessedData.Split(separator);
         }
 
         /// <summary>
@@ -200,7 +199,7 @@ namespace EvriDor.Managers
         /// </summary>
         IEnumerator GenerateRandomSession()
         {
-            int levelAmount = (WSingleton<DataManager>.Instance.GetLevelAmount());
+            int levelAmount = WSingleton<DataManager>.Instance.GetLevelAmount();
             int totalFloorAmount = 0;
             // New floors are built once the player is this many floors above the lowest built
             // floor.
