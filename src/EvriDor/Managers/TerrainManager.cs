@@ -321,10 +321,10 @@ namespace EvriDor.Managers
                             // Puts the fog halfway between the floor just built and the one below
                             // it.
                             float parYPos = columnYPosOffset + FloorHeight / 2;
-                            Transform f = PoolManager.Pools["Particles"].Spawn(WObjectPool.Instance.GetPrefab(FogType.Fog_Adjusted.ToString()));
-                            f.SetParent(fogHolder.transform);
-                            f.localPosition = new Vector3(0, parYPos, 0);
-                            f.localRotation = Quaternion.identity;
+                            Transform fog = PoolManager.Pools["Particles"].Spawn(WObjectPool.Instance.GetPrefab(FogType.Fog_Adjusted.ToString()));
+                            fog.SetParent(fogHolder.transform);
+                            fog.localPosition = new Vector3(0, parYPos, 0);
+                            fog.localRotation = Quaternion.identity;
                         }
                     }
 
@@ -406,11 +406,11 @@ namespace EvriDor.Managers
 
                     if (perFloorEventIDArray != null && perFloorEventIDArray[j] != string.Empty)
                     {
-                        Ground self = ground.GetComponent<Ground>();
-                        if (self != null)
+                        Ground groundComponent = ground.GetComponent<Ground>();
+                        if (groundComponent != null)
                         {
-                            self.enabled = true;
-                            self.SetEventID(perFloorEventIDArray[j]);
+                            groundComponent.enabled = true;
+                            groundComponent.SetEventID(perFloorEventIDArray[j]);
                         }
                     }
 
@@ -468,10 +468,10 @@ namespace EvriDor.Managers
                 if (fogPlacementArray[fogArrayIndex] == "1")
                 {
                     float parYPos = columnYPosOffset + FloorHeight / 2;
-                    Transform f = PoolManager.Pools["Particles"].Spawn(WObjectPool.Instance.GetPrefab(FogType.Fog_Adjusted.ToString()));
-                    f.SetParent(fogHolder.transform);
-                    f.localPosition = new Vector3(0, parYPos, 0);
-                    f.localRotation = Quaternion.identity;
+                    Transform fog = PoolManager.Pools["Particles"].Spawn(WObjectPool.Instance.GetPrefab(FogType.Fog_Adjusted.ToString()));
+                    fog.SetParent(fogHolder.transform);
+                    fog.localPosition = new Vector3(0, parYPos, 0);
+                    fog.localRotation = Quaternion.identity;
                     Debug.Log("Fog created between floor " + (i + 1) + " and " + (i + 2));
                 }
             }
