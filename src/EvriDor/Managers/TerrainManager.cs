@@ -143,8 +143,8 @@ namespace EvriDor.Managers
         /// <summary>
         /// Create object on ground(e.g. props/obstacles)
         /// </summary>
-        /// <param name="parent"></param>
         /// <param name="objName"></param>
+        /// <param name="objSlots">Free slots of the ground; the one used is removed</param>
         void CreateObjectOnGround(string objName, List<Transform> objSlots)
         {
             // objSlots must not be empty, or indexing the random slot throws; more objects than
